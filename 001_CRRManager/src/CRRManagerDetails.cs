@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Xml;
 using EnhancedControlLibrary;
-using RulesValidator;
+using static CRR_Manager.RulesValidator;
 
 namespace CRR_Manager
 {

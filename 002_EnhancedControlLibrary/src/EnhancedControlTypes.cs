@@ -10,7 +10,9 @@ namespace EnhancedControlLibrary
         /// <summary>
         /// Defines a control with an attribute in parent.
         /// </summary>
-        Attribute
+        Attribute,
+        XML_ELEMENT = Element,
+        XML_ATTRIBUTE = Attribute
     }
 
     /// The enum indicating control type.
