@@ -1779,7 +1779,7 @@ namespace CRR_Manager
                 xmlSchemaSet.Add(null, tempRulesXsdFile);
                 // The rules schema is added with a null target namespace so it is read from the
                 // file, while crGeneric is bound to the rules namespace explicitly.
-                xmlSchemaSet.Add("http://www.dradedor.com/cr/rules", tempCrGenericFile);
+                xmlSchemaSet.Add("http://www.movielabs.com/cr/rules", tempCrGenericFile);
 
                 if (!bOnline)
                 {
