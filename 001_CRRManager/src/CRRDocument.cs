@@ -697,7 +697,7 @@ namespace CRR_Manager
 						// keeps only the type attribute.
 						if(asset.sAssetIDType == "ISAN")
 						{
-							XmlNode egISAN			= dom.CreateElement("ISAN", nsm.LookupNamespace("xmlrules"));
+							XmlNode egISAN			= dom.CreateElement("isan:ISAN", nsm.LookupNamespace("isan"));
 							egAssetID.AppendChild(egISAN);
 							XmlAttribute egAttRoot	= dom.CreateAttribute("root");
 							egAttRoot.Value			= asset.sAssetID;
