@@ -1318,7 +1318,7 @@ namespace CRR_Manager
 					crrDocument.RemoveXmlNode(xmlNode);
 				}
 				// The tree node is removed along with its subtree.
-				assetRulesTreeView.Nodes.Remove(tnDelete);
+				tnDelete.Remove();
 			}
 		}
 		#endregion

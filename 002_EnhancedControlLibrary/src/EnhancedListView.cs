@@ -236,6 +236,9 @@ namespace EnhancedControlLibrary
                 anItem.SubItems[1].Tag = eInfo2.Clone();
             }
             this.Items.Add(anItem);
+            // Only the notifications that adding the row raised are swallowed; Mono raises none,
+            // and a count left over would swallow the user's next check changes.
+            bAddingRowNotificationFilter = 0;
         }
 
         /// <summary>
@@ -351,6 +354,17 @@ namespace EnhancedControlLibrary
                     }
                 }
             }
+            // Mono answers the native hit test with nothing; the sub-item's index in its row is the
+            // column.
+            if (!bRC)
+            {
+                ListViewHitTestInfo hitInfo = this.HitTest(inX, inY);
+                if (null != hitInfo.SubItem)
+                {
+                    outColumnIndex = hitInfo.Item.SubItems.IndexOf(hitInfo.SubItem);
+                    bRC = true;
+                }
+            }
             return bRC;
         }
 
@@ -414,7 +428,9 @@ namespace EnhancedControlLibrary
 
             if (null != itemInfo.SubItem)
             {
-                lvSubItem = itemInfo.SubItem;
+                // The field changes only when this click opens an editor, so an editor that a check
+                // has opened keeps its cell.
+                ListViewItem.ListViewSubItem lvSubItem = itemInfo.SubItem;
 
                 // Link and action cells do not select the row on click; all other cells do.
                 if ((null == lvSubItem.Tag) || ((null != lvSubItem.Tag) && (!(lvSubItem.Tag is EmbeddedNavigationInfo)) && (!(lvSubItem.Tag is EmbeddedActionInfo))))
@@ -434,6 +450,7 @@ namespace EnhancedControlLibrary
                         // gives the sub-item but not its index.
                         if (true == getColumnIndex(e.X, e.Y, out columnIndex))
                         {
+                            this.lvSubItem = lvSubItem;
                             embedControl(columnIndex, embedInfo);
                         }
                     }
@@ -691,6 +708,13 @@ namespace EnhancedControlLibrary
         private void embedControl(int iColumn, EmbeddedControlInfo embedInfo)
         {
             Rectangle bounds = getSubItemBounds(iColumn, lvSubItem);
+            // Mono draws its item pane over every child of the list view, so the editors are shown
+            // in the parent, over the cell.
+            if (null != Parent)
+            {
+                bounds.Location = Parent.PointToClient(PointToScreen(bounds.Location));
+                Parent.Controls.AddRange(new Control[] { tbEmbedTextBox, cbEmbedDropDown, cbEmbedDropDownList, spEmbedUpDown, mtEmbedMaskedTextBox, xdEnhancedXMLDuration, xdEnhancedXMLDateTime });
+            }
 
             switch (embedInfo.Type)
             {

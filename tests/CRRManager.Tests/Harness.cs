@@ -39,6 +39,41 @@ namespace CRR_Manager.Tests
 			Application.DoEvents();
 		}
 
+		public static EnhancedControlLibrary.EnhancedListView Details(CRRManager form)
+		{
+			return Field<EnhancedControlLibrary.EnhancedListView>(form, "detailsPanel1ListView");
+		}
+
+		public static ListViewItem Row(CRRManager form, string name)
+		{
+			foreach (ListViewItem item in Details(form).Items)
+				if (item.Text == name)
+					return item;
+			return null;
+		}
+
+		/// <summary>
+		/// A mouse click on a cell of the details list, as the list view receives it.
+		/// </summary>
+		public static void ClickCell(CRRManager form, ListViewItem item, int column)
+		{
+			System.Drawing.Rectangle bounds = item.SubItems[column].Bounds;
+			Call(Details(form), "EnhancedListView_MouseUp", Details(form),
+				new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 5, bounds.Y + bounds.Height / 2, 0));
+			Application.DoEvents();
+		}
+
+		public static TreeNode SelectedNode(CRRManager form)
+		{
+			return Field<TreeView>(form, "assetRulesTreeView").SelectedNode;
+		}
+
+		public static void Select(CRRManager form, System.Xml.XmlNode node)
+		{
+			Call(form, "navigateToXmlNode", node);
+			Application.DoEvents();
+		}
+
 		public static TreeNode DocumentNode(CRRManager form)
 		{
 			return Field<TreeView>(form, "assetRulesTreeView").Nodes[0].Nodes[0];

@@ -1,0 +1,87 @@
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+namespace CRR_Manager.Tests
+{
+	/// <summary>
+	/// The details list: editing a value, adding and removing optional parts, action rows and
+	/// "Details..." links, through the list view's clicks and the main form's handlers.
+	/// </summary>
+	public class DetailsListTests
+	{
+		static XmlNode NewRule(CRRManager form)
+		{
+			Harness.Click(form, "ToolStripMenuItem_NewRule_Click");
+			return Harness.Field<CRRDocument>(form, "crrDocument").GetRuleNodes()[0];
+		}
+
+		[Fact]
+		public void ClickingATextValueShowsTheEditorAtTheCellAndEnterSetsTheNode()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				XmlNode nameText = Harness.Field<CRRDocument>(form, "crrDocument").GetOwnerNodes()[0].FirstChild.FirstChild;
+				Harness.Select(form, nameText);
+				Harness.ClickCell(form, Harness.Row(form, "Text"), 1);
+
+				TextBox editor = Harness.Field<TextBox>(Harness.Details(form), "tbEmbedTextBox");
+				Assert.True(editor.Visible);
+				Assert.Same(Harness.Details(form).Parent, editor.Parent);
+				editor.Text = "Acme";
+				Harness.Call(Harness.Details(form), "tbEmbedTextBox_KeyPress", editor, new KeyPressEventArgs('\r'));
+
+				Assert.Equal("Acme", nameText.Value);
+				Assert.Equal("Acme", Harness.SelectedNode(form).Text);
+			}
+		}
+
+		[Fact]
+		public void CheckingAnOptionalRowAddsItInSchemaOrderAndUncheckingRemovesIt()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				XmlNode rule = NewRule(form);
+				Harness.Row(form, "name").Checked = true;
+				Harness.Row(form, "DetectionCriteria").Checked = true;
+				Assert.NotNull(rule.Attributes["name"]);
+				Assert.Equal("DetectionCriteria", rule.FirstChild.Name);
+				Assert.Equal("Actions", rule.LastChild.Name);
+
+				Harness.Row(form, "DetectionCriteria").Checked = false;
+				Harness.Row(form, "name").Checked = false;
+				Assert.Null(rule.Attributes["name"]);
+				Assert.Equal(1, rule.ChildNodes.Count);
+			}
+		}
+
+		[Fact]
+		public void ActionRowsAddAndSelectARuleThenDeleteIt()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				CRRDocument document = Harness.Field<CRRDocument>(form, "crrDocument");
+				Harness.Select(form, document.Dom.DocumentElement);
+				Harness.ClickCell(form, Harness.Row(form, "ACTION"), 1);
+				XmlNode rule = document.GetRuleNodes()[0];
+				Assert.StartsWith("Rule priority=\"100\"", Harness.SelectedNode(form).Text);
+
+				Harness.ClickCell(form, Harness.Row(form, "ACTION"), 1);
+				Assert.Equal(0, document.GetRuleNodes().Count);
+				Assert.Equal(new[] { "Owner", "AssetList" }, Harness.ChildTexts(Harness.DocumentNode(form)));
+			}
+		}
+
+		[Fact]
+		public void DetailsLinkSelectsTheChildInTheTree()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				XmlNode rule = NewRule(form);
+				Harness.ClickCell(form, Harness.Row(form, "Actions"), 1);
+				Assert.Equal("Actions", Harness.SelectedNode(form).Text);
+				Assert.Same(rule.LastChild, ((CRRXmlRule)Harness.SelectedNode(form).Tag).XmlNode);
+			}
+		}
+	}
+}
