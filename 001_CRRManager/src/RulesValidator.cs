@@ -1141,6 +1141,8 @@ namespace CRR_Manager
 								break;
 							}
 						}
+						if (!found)
+							break;
 					}
 					// found stays true when the stack holds only the root name, so the root item
 					// itself is returned for a top-level node.

@@ -103,8 +103,9 @@ namespace EnhancedControlLibrary
 
             dateTimePicker_Zone.Format = DateTimePickerFormat.Custom;
             dateTimePicker_Zone.CustomFormat = "hh:mm";
-            // The text is built without padding. For example, the defaults give "8:0".
-            dateTimePicker_Zone.Text = iZoneHour.ToString() + ":" + iZoneMinute.ToString();
+            // Set through Value, as the time above: Mono parses Text strictly by the "hh:mm"
+            // format and throws on the unpadded "8:0" that the defaults give.
+            dateTimePicker_Zone.Value = new DateTime(2222, 1, 1, iZoneHour, iZoneMinute, 0);
 
             // With MaxSelectionCount of 1, this single date is the whole selection.
             monthCalendar_Date.SetDate(new DateTime(iYear, iMonth, iDay, 1, 1, 1));

@@ -83,5 +83,42 @@ namespace CRR_Manager.Tests
 				Assert.Same(rule.LastChild, ((CRRXmlRule)Harness.SelectedNode(form).Tag).XmlNode);
 			}
 		}
+
+		[Fact]
+		public void DateTimeEditorShowsTheValueAndLeavingWritesIt()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				XmlNode rule = NewRule(form);
+				Harness.Click(form, "ToolStripMenuItem_ModeFull_Click");
+				Harness.Row(form, "RuleValidDuration").Checked = true;
+				Harness.Select(form, rule["RuleValidDuration"]);
+				Harness.Row(form, "start").Checked = true;
+
+				Control editor = Harness.Field<Control>(Harness.Details(form), "xdEnhancedXMLDateTime");
+				Assert.True(editor.Visible);
+				Harness.Call(Harness.Details(form), "xdEnhancedXMLDateTime_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("2008-01-01T12:00:00Z", rule["RuleValidDuration"].Attributes["start"].Value);
+			}
+		}
+
+		[Fact]
+		public void ChangingTheIdTypeRebuildsTheIdChild()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				Harness.Click(form, "ToolStripMenuItem_NewAsset_Click");
+				XmlNode id = Harness.Field<CRRDocument>(form, "crrDocument").GetAssetListNodes()[0].FirstChild["OriginalAssetID"];
+				Harness.Select(form, id);
+				Harness.ClickCell(form, Harness.Row(form, "type"), 1);
+				ComboBox editor = Harness.Field<ComboBox>(Harness.Details(form), "cbEmbedDropDown");
+				editor.Text = "ISAN";
+				Harness.Call(Harness.Details(form), "cbEmbedDropDown_Leave", editor, System.EventArgs.Empty);
+
+				Assert.Equal("isan:ISAN", id.FirstChild.Name);
+				Assert.Equal("0000-0000-0000", id.FirstChild.Attributes["root"].Value);
+				Assert.Equal("isan:ISAN root=\"0000-0000-0000\"", Harness.SelectedNode(form).Nodes[0].Text);
+			}
+		}
 	}
 }

@@ -74,6 +74,63 @@ namespace CRR_Manager.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>
+		/// Loads a file into the form's document and redraws, as File > Open does once its dialog
+		/// has given a file name.
+		/// </summary>
+		public static string Write(string text)
+		{
+			string sPath = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(sPath, text);
+			return sPath;
+		}
+
+		public static CRRDocument Open(CRRManager form, string xml)
+		{
+			string sPath = Write(xml);
+			CRRDocument document = Field<CRRDocument>(form, "crrDocument");
+			string sError;
+			Xunit.Assert.True(document.LoadXml(sPath, out sError), sError);
+			Call(form, "updateGeofilter");
+			Call(form, "updateTreeView");
+			return document;
+		}
+
+		public const string CountriesXml = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<RuleList version=""1"" revision=""1"" xmlns=""http://www.movielabs.com/cr/rules"">
+  <Owner><Name>Studio</Name><OwnerDomain>studio.com</OwnerDomain><Email>a@studio.com</Email><Phone>+1</Phone></Owner>
+  <AssetList><Asset><OriginalAssetName>Film</OriginalAssetName><OriginalAssetID type=""URI"">http://studio.com/film</OriginalAssetID></Asset></AssetList>
+  <Rule name=""US only"" priority=""100""><Actions><TakeDown><CountryList type=""include""><Country>us</Country></CountryList></TakeDown></Actions></Rule>
+  <Rule name=""Not US"" priority=""90""><Actions><TakeDown><CountryList type=""exclude""><Country>US</Country></CountryList></TakeDown></Actions></Rule>
+  <Rule name=""France"" priority=""80""><Actions><TakeDown><CountryList type=""include""><Country>fr</Country></CountryList></TakeDown></Actions></Rule>
+</RuleList>";
+
+		/// <summary>
+		/// Picks a country from Rules > View Country.
+		/// </summary>
+		public static Geofilter ViewCountry(CRRManager form, string country)
+		{
+			Geofilter filter = Field<Geofilter>(form, "gfCountryFilter");
+			foreach (ToolStripItem item in filter.Menu.DropDownItems)
+				if (item.Text == country)
+					filter.GeofilterToolStripMenuItem_Click(item, EventArgs.Empty);
+			Application.DoEvents();
+			return filter;
+		}
+
+		/// <summary>
+		/// Names of the rules in a saved or exported file.
+		/// </summary>
+		public static string RuleNames(string sPath)
+		{
+			System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
+			saved.Load(sPath);
+			string sNames = "";
+			foreach (System.Xml.XmlNode node in saved.DocumentElement.ChildNodes)
+				sNames += (null != node.Attributes["name"] ? node.Attributes["name"].Value : node.Name) + ";";
+			return sNames;
+		}
+
 		public static TreeNode DocumentNode(CRRManager form)
 		{
 			return Field<TreeView>(form, "assetRulesTreeView").Nodes[0].Nodes[0];
