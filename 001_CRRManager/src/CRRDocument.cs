@@ -188,12 +188,14 @@ namespace CRR_Manager
 		// ----------  LoadXml  ----------
 		public bool LoadXml(string sPath, out string sError)
 		{
-			// The previous dom is replaced before loading, so a failed load leaves an empty
-			// document rather than the old one; the file path changes only on success.
-			dom = new XmlDocument();
-			if(loadXML(dom, sPath, out sError))
+			// The file is read into a new dom that replaces the previous one only on success, so
+			// a failed load leaves the old document; a loaded file counts as saved.
+			XmlDocument newDom = new XmlDocument();
+			if(loadXML(newDom, sPath, out sError))
 			{
+				dom = newDom;
 				sFilePath = sPath;
+				bSaved = true;
 				return true;
 			}
 			return false;
@@ -269,9 +271,12 @@ namespace CRR_Manager
 			if(gfFilter.Enabled)
 			{	// Filter rule WITHIN the xml document copy and not in the document itself.
 				System.Xml.XmlNodeList rules	= saveDom.SelectNodes("descendant::xmlrules:Rule", nsm);
-				// SelectNodes returns a snapshot list here, so removing matched rules from the
-				// tree during the loop does not skip entries.
+				// SelectNodes may read its matches lazily, so they are copied first; removing a
+				// matched rule from the tree during the loop then ends or skips nothing.
+				ArrayList ruleList = new ArrayList();
 				foreach(System.Xml.XmlNode rule in rules)
+					ruleList.Add(rule);
+				foreach(System.Xml.XmlNode rule in ruleList)
 				{
 					if(gfFilter.FilterXmlNode(rule))
 					{	// This rule is filtered OUT, remove it from the copy.
@@ -480,9 +485,9 @@ namespace CRR_Manager
 						else
 						{	// We know the parent, therefore need to modify the childs order.
 							// Walks the parent's schema children up to the new element's type,
-							// remembering the first existing instance of each earlier type; the
+							// remembering the last existing instance of each earlier type; the
 							// new node goes after the last one found. For schema order A, B, C
-							// with an existing A and a new C, C is inserted after A.
+							// with existing A, A and a new C, C is inserted after the second A.
 							XmlNode prevSibling = null;
 							foreach(RulesValidator.RVItem rvChild in inParentRules.aChildren)
 							{
@@ -496,7 +501,6 @@ namespace CRR_Manager
 									if(child.Name == rvChild.sName)
 									{
 										prevSibling = child;
-										break;
 									}
 								}
 							}
@@ -749,12 +753,18 @@ namespace CRR_Manager
 		public bool ImportRules(string sFileName, bool bOverwrite, out string sError)
 		{
 			bool bChanged = false;
-			// With overwrite, existing rules are removed before the import file is read, so a
-			// failed load still leaves the document without its rules.
-			if(bOverwrite)
+			// The import file is read first, so with overwrite the document's rules are removed
+			// only when the file has loaded and holds rules to take their place.
+			XmlDocument inDom = new XmlDocument();
+			bool bLoaded = loadXML(inDom, sFileName, out sError);
+			if(bOverwrite && bLoaded && null != inDom.SelectSingleNode("descendant::xmlrules:Rule", nsm))
 			{	// Remove all existing rule sets from the document.
 				XmlNodeList rules = dom.SelectNodes("descendant::xmlrules:Rule", nsm);
-				IEnumerator eRules = rules.GetEnumerator();
+				// The matches are copied first, as SelectNodes may read them lazily.
+				ArrayList ruleList = new ArrayList();
+				foreach(XmlNode rule in rules)
+					ruleList.Add(rule);
+				IEnumerator eRules = ruleList.GetEnumerator();
 				while(eRules.MoveNext())
 				{
 					// Removal through the document element assumes every Rule is a direct child of
@@ -763,8 +773,7 @@ namespace CRR_Manager
 				}
 			}
 
-			XmlDocument inDom = new XmlDocument();
-			if(loadXML(inDom, sFileName, out sError))
+			if(bLoaded)
 			{	// Successfully loaded xml file.
 				// Get the rule sets out it.
 				XmlNodeList inRules = inDom.SelectNodes("descendant::xmlrules:Rule", nsm);
@@ -824,7 +833,7 @@ namespace CRR_Manager
 		public bool ExportAssets(string sFileName, bool bSaveAsXml)
 		{
 			// Check filename as valid.
-			if(sFileName.Length < 0)
+			if(sFileName.Length < 1)
 			{	// Filename is invalid - return exception.
 				throw new Exception("No filename specified.");
 			}
@@ -859,44 +868,51 @@ namespace CRR_Manager
 			else
 			{	// Save as csv.
 				// CSV rows hold name, ID, alternate URL and alternate info, each followed by a
-				// comma and ended by a newline; values are not quoted or escaped, and the text is
-				// ASCII encoded.
+				// comma and ended by a newline; a value holding a comma, quote or line break is
+				// quoted, and the text is UTF-8 encoded.
 				FileStream fs = File.Create(sFileName);
-
-				// Now add in the assets from the AL.
-				IEnumerator ieNode = expDom.FirstChild.FirstChild.ChildNodes.GetEnumerator();
-				while(ieNode.MoveNext())
+				try
 				{
-					XmlNode egNode = (System.Xml.XmlNode)ieNode.Current;	// Example Asset in Asset list of current document.
-					string sOriginalAssetName	= "";
-					string sOriginalAssetID		= "";
-					string sAlternateURL		= "";
-					string sAlternateInfo		= "";
-					
-					// For each element (node) of the asset, store necessary info.
-					foreach(XmlNode nodeElement in egNode.ChildNodes)
+					// Now add in the assets from the AL.
+					IEnumerator ieNode = expDom.FirstChild.FirstChild.ChildNodes.GetEnumerator();
+					while(ieNode.MoveNext())
 					{
-						// Only the first child's value is used, so for an ISAN ID held as an
-						// attribute on a nested element the column comes out empty.
-						string sContent = getNodeText(nodeElement);
-						switch(nodeElement.Name)
+						XmlNode egNode = (System.Xml.XmlNode)ieNode.Current;	// Example Asset in Asset list of current document.
+						string sOriginalAssetName	= "";
+						string sOriginalAssetID		= "";
+						string sAlternateURL		= "";
+						string sAlternateInfo		= "";
+						
+						// For each element (node) of the asset, store necessary info.
+						foreach(XmlNode nodeElement in egNode.ChildNodes)
 						{
-							case "OriginalAssetName":	{sOriginalAssetName = sContent;break;}
-							case "OriginalAssetID":		{sOriginalAssetID	= sContent;break;}
-							case "AlternateURL":		{sAlternateURL		= sContent;break;}
-							case "AlternateInfo":		{sAlternateInfo		= sContent;break;}
+							// Only the first child's value is used, so for an ISAN ID held as an
+							// attribute on a nested element the column comes out empty.
+							string sContent = getNodeText(nodeElement);
+							switch(nodeElement.Name)
+							{
+								case "OriginalAssetName":	{sOriginalAssetName = sContent;break;}
+								case "OriginalAssetID":		{sOriginalAssetID	= sContent;break;}
+								case "AlternateURL":		{sAlternateURL		= sContent;break;}
+								case "AlternateInfo":		{sAlternateInfo		= sContent;break;}
+							}
 						}
+
+						// Construct line of csv text.
+						string sAssetCSV = "";
+						foreach(string sValue in new string[]{sOriginalAssetName, sOriginalAssetID, sAlternateURL, sAlternateInfo})
+							sAssetCSV += (sValue.IndexOfAny(",\"\r\n".ToCharArray()) < 0 ? sValue : "\"" + sValue.Replace("\"", "\"\"") + "\"") + ",";
+						sAssetCSV += "\n";
+						// Write bytes to file.
+						byte[] buff = (new UTF8Encoding()).GetBytes(sAssetCSV);
+						fs.Write(buff, 0, buff.Length);
 					}
-
-					// Construct line of csv text.
-					string sAssetCSV = sOriginalAssetName + "," + sOriginalAssetID + "," + sAlternateURL + "," + sAlternateInfo + ",\n";
-					// Write bytes to file.
-					byte[] buff = (new ASCIIEncoding()).GetBytes(sAssetCSV);
-					fs.Write(buff, 0, buff.Length);
 				}
-
-				// Close the file.
-				fs.Close();
+				finally
+				{
+					// Close the file.
+					fs.Close();
+				}
 
 				// Done, return success.
 				return true;

@@ -91,6 +91,10 @@ namespace CRR_Manager
 		private SaveFileDialog ofdSaveAssetXMLCSV;
 		private ToolStripMenuItem ToolStripMenuItem_NewAssetListTemplate;
         private TreeNode tnCurrentTreeNode;
+		// Shared by every node that can't be edited and by every help title, so a redraw or a
+		// new selection creates no font of its own.
+		private Font fontNotEditable = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Italic);
+		private Font fontHelpTitle;
 
 		#region Initialization
 		/// <summary>
@@ -148,8 +152,7 @@ namespace CRR_Manager
 		{
 			try
 			{
-				// Nothing is replaced unless the user accepts losing unsaved changes; confirmClose
-				// also marks the old document as saved once it is accepted.
+				// Nothing is replaced unless the user accepts losing unsaved changes.
 				if (confirmClose())
 				{
 					// The document is replaced before the geofilter is rebuilt, because
@@ -226,6 +229,7 @@ namespace CRR_Manager
 					// of file this is.
 					if (crrDocument.LoadXml(ofdSelectCRRXML.FileName, out sError))
 					{
+						bool bLoaded = true;
 						CRRDocument.DocumentType CRRType = crrDocument.LoadedXmlFileType();
 						// When the file's type differs from the current document class, a matching
 						// document object is created and the file is loaded a second time into it.
@@ -247,9 +251,9 @@ namespace CRR_Manager
 									// place.
 									throw new Exception("Unknown Document type");
 							}
-							// If this second load fails, the error is shown but the code still
-							// falls through and redraws with whatever the new object holds.
-							if (!crrDocument.LoadXml(ofdSelectCRRXML.FileName, out sError))
+							// If this second load fails, the error is shown and the new object is
+							// redrawn as the untitled document it still is, with Save disabled.
+							if (!(bLoaded = crrDocument.LoadXml(ofdSelectCRRXML.FileName, out sError)))
 							{
 								MessageBox.Show("There was an error opening the specified file:" + "\n\"" + sError + "\"",
 									"File Open Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -261,14 +265,14 @@ namespace CRR_Manager
 						// Only the file name, not the full path, is used for the title and the
 						// tree root.
 						string sDocName = Utilities.FileNameFromPath(ofdSelectCRRXML.FileName);
-						updateDocumentName(sDocName);
+						updateDocumentName(bLoaded ? sDocName : crrDocument.GetDefaultName());
 						// update the treeview
 						updateTreeView();
 						// Passing null clears the detail list without adding rows, so no row
 						// refers to a node of the previous document.
 						updateListControl(null);
 						// Enable the ToolStripMenuItem_SaveFile
-						ToolStripMenuItem_SaveFile.Enabled = true;
+						ToolStripMenuItem_SaveFile.Enabled = bLoaded;
 					}
 					else
 					{
@@ -378,19 +382,21 @@ namespace CRR_Manager
 				// assets are merged into the current document.
 				if (confirmClose() && (DialogResult.OK == ofdSelectAssetCSV.ShowDialog() && (ofdSelectAssetCSV.CheckFileExists)))
 				{
-					CSVOptions csvo = new CSVOptions();
-					csvo.Filename = ofdSelectAssetCSV.FileName;
-					// Nothing is imported when the options dialog is cancelled or yields zero
-					// assets.
-					if (DialogResult.OK == csvo.ShowDialog() && csvo.Assets.Count > 0)
+					using (CSVOptions csvo = new CSVOptions())
 					{
-						if (crrDocument.ImportAssets(csvo.Assets))
+						csvo.Filename = ofdSelectAssetCSV.FileName;
+						// Nothing is imported when the options dialog is cancelled or yields zero
+						// assets.
+						if (DialogResult.OK == csvo.ShowDialog() && csvo.Assets.Count > 0)
 						{
-							updateTreeView();
-						}
-						else
-						{
-							MessageBox.Show("Assets were not imported.", "Import Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							if (crrDocument.ImportAssets(csvo.Assets))
+							{
+								updateTreeView();
+							}
+							else
+							{
+								MessageBox.Show("Assets were not imported.", "Import Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							}
 						}
 					}
 				}
@@ -700,8 +706,8 @@ namespace CRR_Manager
 		{
 			try
 			{
-				ValidateXmlDlg validateDlg = new ValidateXmlDlg(ref crrDocument);
-				validateDlg.ShowDialog();
+				using (ValidateXmlDlg validateDlg = new ValidateXmlDlg(ref crrDocument))
+					validateDlg.ShowDialog();
 			}
 			catch (Exception exX)
 			{
@@ -766,8 +772,8 @@ namespace CRR_Manager
 		{
 			try
 			{
-				AboutDlg aboutDlg = new AboutDlg();
-				aboutDlg.ShowDialog();
+				using (AboutDlg aboutDlg = new AboutDlg())
+					aboutDlg.ShowDialog();
 			}
 			catch (Exception exX)
 			{
@@ -781,10 +787,11 @@ namespace CRR_Manager
 		/// <param name="e"></param>
 		private void StripMenuItem_ExitTool_Click(object sender, System.EventArgs e)
 		{
-			// confirmClose is asked here and also marks the document saved on Yes, so the
+			// confirmClose is asked here and the document is marked saved on Yes, so the
 			// FormClosing check that follows passes without a second prompt.
 			if (confirmClose())
 			{
+				crrDocument.Saved = true;
 				this.Close();
 			}
 		}
@@ -808,14 +815,12 @@ namespace CRR_Manager
 		/// <returns>If true, no unsaved changes pending. Control may proceed.</returns>
 		private bool confirmClose()
 		{
-			// Answering Yes clears the Saved flag so that later prompts, such as the one in
-			// FormClosing, do not repeat for the same document.
+			// Answering Yes leaves the Saved flag as it is, so a file or options dialog that the
+			// user cancels afterwards keeps the document unsaved.
 			if (!crrDocument.Saved)
 			{
 				bool bResult = (DialogResult.Yes == MessageBox.Show("The current document is unsaved. Are you sure you want to continue?",
 					"Confirm Document Close", MessageBoxButtons.YesNo, MessageBoxIcon.Question));
-				if (bResult)
-					crrDocument.Saved = true;
 				return bResult;
 			}
 			return true;
@@ -1082,7 +1087,7 @@ namespace CRR_Manager
 						if (xmlNode.Name != "#text")
 						{
 							tmpNode.ForeColor = Color.DarkRed;
-							tmpNode.NodeFont = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Italic);
+							tmpNode.NodeFont = fontNotEditable;
 						}
 					}
 
@@ -1290,10 +1295,12 @@ namespace CRR_Manager
 			{
 				gfCountryFilter.Enabled = false;
 				updateTreeView();
+				// The rebuild discards every TreeNode, so the Geography or CountryList node is
+				// found again in the new tree.
+				tnCurrentTreeNode = XmlNode2TreeNode(GeographyNode);
 			}
 			XmlNode incomingNode = crrDocument.NewCountry(GeographyNode);
-			// Relies on the tree having been rebuilt with the same layout and on tnCurrentTreeNode
-			// still being the Geography or CountryList node.
+			// tnCurrentTreeNode is the Geography or CountryList node that receives the country.
 			addToTreeNode(tnCurrentTreeNode, incomingNode, true);
 			assetRulesTreeView.ExpandAll();
 			navigateToXmlNode(incomingNode);
@@ -1419,7 +1426,7 @@ namespace CRR_Manager
 			ToolStripMenuItem_NewRule.Enabled = bEnable;
 			ToolStripMenuItem_ImportRules.Enabled = bEnable;
 			ToolStripMenuItem_ExportRules.Enabled = bEnable;
-			ToolStripMenuItem_ExportCountryRules.Enabled = bEnable;
+			ToolStripMenuItem_ExportCountryRules.Enabled &= bEnable;
 			// ExportCountryRules is disabled with the others, but it is never enabled here;
 			// enableFilterMenuItems turns it on.
 			ToolStripMenuItem_ViewCountry.Enabled = bEnable;

@@ -726,7 +726,9 @@ namespace CRR_Manager
             }
             Font oldFont = detailsPanel2RichTextBox.SelectionFont;
             // Only the title is bold; the font is restored before the description is appended.
-            detailsPanel2RichTextBox.SelectionFont = new System.Drawing.Font(oldFont.FontFamily, oldFont.Size, System.Drawing.FontStyle.Bold);
+            if (null == fontHelpTitle)
+                fontHelpTitle = new System.Drawing.Font(oldFont.FontFamily, oldFont.Size, System.Drawing.FontStyle.Bold);
+            detailsPanel2RichTextBox.SelectionFont = fontHelpTitle;
             detailsPanel2RichTextBox.AppendText(sTitle);
             detailsPanel2RichTextBox.SelectionFont = oldFont;
             // A null or empty description adds no newline, so only the title is shown.

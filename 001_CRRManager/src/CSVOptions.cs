@@ -128,6 +128,7 @@ namespace CRR_Manager
                 }
             }
             catch { }
+            tr.Close();
 
             richCSVTextBox.Text = sLines;
         }
@@ -135,12 +136,17 @@ namespace CRR_Manager
         // collect dialog results and close
         private void OKButton_Click(object sender, EventArgs e)
         {
-            // Column numbers are 1-based and 0 disables a column. Non-numeric text makes int.Parse
-            // throw, and the dialog then stays open without a result.
-            int nIDField = int.Parse(this.assetIDTextBox.Text);
-            int nOriginalAssetNameField = this.originalAssetNameCheckbox.Checked ? int.Parse(this.originalAssetNameTextBox.Text) : 0 ;
-            int nAlternateURLField = this.alternateURLCheckBox.Checked ? int.Parse(this.alternateURLTextBox.Text) : 0;
-            int nAlternateInfoField = this.alternateInfoCheckBox.Checked ? int.Parse(this.alternateInfoTextBox.Text) : 0;
+            // Column numbers are 1-based and 0 disables a column. Text that is not a number is
+            // reported, and the dialog then stays open without a result.
+            int nIDField, nOriginalAssetNameField = 0, nAlternateURLField = 0, nAlternateInfoField = 0;
+            if (!int.TryParse(this.assetIDTextBox.Text, out nIDField)
+                || (this.originalAssetNameCheckbox.Checked && !int.TryParse(this.originalAssetNameTextBox.Text, out nOriginalAssetNameField))
+                || (this.alternateURLCheckBox.Checked && !int.TryParse(this.alternateURLTextBox.Text, out nAlternateURLField))
+                || (this.alternateInfoCheckBox.Checked && !int.TryParse(this.alternateInfoTextBox.Text, out nAlternateInfoField)))
+            {
+                MessageBox.Show("Each column must be given as a number.", "Import Options", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
 
             // use the separator chosen in the combo box
             switch (comboSeparator.SelectedIndex)

@@ -70,9 +70,8 @@ namespace CRR_Manager
                 byte[] haul = rdr.ReadBytes((int)s.Length);
                 rdr.Close();
                 // FileMode.Create overwrites any existing file at sNewFilePath.
-                System.IO.FileStream fs = new System.IO.FileStream(sNewFilePath, System.IO.FileMode.Create);
-                fs.Write(haul, 0, haul.Length);
-                fs.Close();
+                using (System.IO.FileStream fs = new System.IO.FileStream(sNewFilePath, System.IO.FileMode.Create))
+                    fs.Write(haul, 0, haul.Length);
             }
             catch
             {

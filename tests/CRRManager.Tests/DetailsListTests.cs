@@ -56,6 +56,34 @@ namespace CRR_Manager.Tests
 		}
 
 		[Fact]
+		public void ACheckedRowGoesAfterTheLastOfTheEarlierSiblings()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				XmlNode rule = Harness.Open(form, Harness.CountriesXml.Replace("<Actions>", "<IncludeSegments/><IncludeSegments/><Actions>")).GetRuleNodes()[0];
+				Harness.Select(form, rule);
+				Harness.Row(form, "DetectionCriteria").Checked = true;
+				Assert.Equal("DetectionCriteria", rule.ChildNodes[2].Name);
+			}
+		}
+
+		[Fact]
+		public void NewCountryUnderAFilteredViewIsAddedAndSelected()
+		{
+			using (CRRManager form = Harness.StartForm())
+			{
+				XmlNode countryList = Harness.Open(form, Harness.CountriesXml).Dom.SelectSingleNode("//*[@type='include']");
+				Harness.ViewCountry(form, "us");
+				Harness.Select(form, countryList);
+				foreach (ListViewItem item in Harness.Details(form).Items)
+					if ("New Country..." == item.SubItems[1].Text)
+						Harness.ClickCell(form, item, 1);
+				Assert.Equal(2, countryList.ChildNodes.Count);
+				Assert.Same(countryList.LastChild, ((CRRXmlRule)Harness.SelectedNode(form).Tag).XmlNode);
+			}
+		}
+
+		[Fact]
 		public void ActionRowsAddAndSelectARuleThenDeleteIt()
 		{
 			using (CRRManager form = Harness.StartForm())

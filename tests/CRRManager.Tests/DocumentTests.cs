@@ -22,6 +22,7 @@ namespace CRR_Manager.Tests
 				Assert.Equal(CRRDocument.DocumentType.DT_AssetsWithTemplate, document.LoadedXmlFileType());
 				Assert.False(document.LoadXml(Harness.Write("name,id\n"), out sError));
 				Assert.NotEqual("", sError);
+				Assert.Equal(CRRDocument.DocumentType.DT_AssetsWithTemplate, document.LoadedXmlFileType());
 
 				Harness.Click(form, "ToolStripMenuItem_NewAssetsWithTemplate_Click");
 				Harness.Open(form, sAssets);
@@ -109,6 +110,8 @@ namespace CRR_Manager.Tests
 				string sError;
 				Assert.True(document.ImportRules(sTemplate, false, out sError));
 				Assert.Equal(4, document.GetRuleNodes().Count);
+				Assert.False(document.ImportRules(Harness.Write("name,id\n"), true, out sError));
+				Assert.Equal(4, document.GetRuleNodes().Count);
 				Assert.True(document.ImportRules(sTemplate, true, out sError));
 				Assert.Equal(1, document.GetRuleNodes().Count);
 				Assert.Equal("US only", document.GetRuleNodes()[0].Attributes["name"].Value);
@@ -144,6 +147,10 @@ namespace CRR_Manager.Tests
 				Assert.True(document.ExportAssets(sCsv, false));
 				Assert.Equal("AssetList;", Harness.RuleNames(sXml));
 				Assert.Equal("Film,http://studio.com/film,,,\n", File.ReadAllText(sCsv));
+
+				document.GetAssetListNodes()[0].FirstChild.FirstChild.InnerText = "Film, \"Été\"";
+				Assert.True(document.ExportAssets(sCsv, false));
+				Assert.Equal("\"Film, \"\"Été\"\"\",http://studio.com/film,,,\n", File.ReadAllText(sCsv));
 			}
 		}
 	}

@@ -39,6 +39,31 @@ namespace CRR_Manager.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>
+		/// Runs a step and answers the modal dialogs that it opens, in turn, as the user would;
+		/// returns their titles.
+		/// </summary>
+		public static System.Collections.Generic.List<string> Answer(Action step, params DialogResult[] answers)
+		{
+			System.Collections.Generic.List<string> asked = new System.Collections.Generic.List<string>();
+			Timer answer = new Timer();
+			answer.Interval = 100;
+			answer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open.Modal && DialogResult.None == open.DialogResult && asked.Count < answers.Length)
+					{
+						asked.Add(open.Text);
+						open.DialogResult = answers[asked.Count - 1];
+						return;
+					}
+			};
+			answer.Start();
+			step();
+			answer.Stop();
+			return asked;
+		}
+
 		public static EnhancedControlLibrary.EnhancedListView Details(CRRManager form)
 		{
 			return Field<EnhancedControlLibrary.EnhancedListView>(form, "detailsPanel1ListView");

@@ -51,6 +51,10 @@ namespace CRR_Manager.Tests
 			Harness.Field<CheckBox>(csvo, "originalAssetNameCheckbox").Checked = true;
 			Harness.Field<TextBox>(csvo, "originalAssetNameTextBox").Text = "1";
 			Harness.Field<CheckBox>(csvo, "alternateURLCheckBox").Checked = true;
+			Harness.Field<TextBox>(csvo, "alternateURLTextBox").Text = "fourth";
+			Assert.Equal(new[] { "Import Options" }, Harness.Answer(() => Harness.Call(csvo, "OKButton_Click", csvo, System.EventArgs.Empty), DialogResult.OK));
+			Assert.Null(csvo.Assets);
+
 			Harness.Field<TextBox>(csvo, "alternateURLTextBox").Text = "4";
 			Harness.Call(csvo, "OKButton_Click", csvo, System.EventArgs.Empty);
 			using (CRRManager form = Harness.StartForm())

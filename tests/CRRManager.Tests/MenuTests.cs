@@ -82,25 +82,14 @@ namespace CRR_Manager.Tests
 			using (CRRManager form = Harness.StartForm())
 			{
 				Harness.Click(form, "ToolStripMenuItem_NewRule_Click");
-				string sAsked = null;
-				Timer answer = new Timer();
-				answer.Interval = 100;
-				answer.Tick += delegate
-				{
-					foreach (Form open in Application.OpenForms)
-						if (open != form && open.Modal)
-						{
-							sAsked = open.Text;
-							open.DialogResult = DialogResult.No;
-							return;
-						}
-				};
-				answer.Start();
-				form.Close();
-				answer.Stop();
-				Assert.Equal("Confirm Document Close", sAsked);
+				Assert.Equal(new[] { "Confirm Document Close" }, Harness.Answer(form.Close, DialogResult.No));
 				Assert.False(form.IsDisposed);
 				Assert.True(form.Visible);
+
+				// Yes to the prompt, then a cancelled file dialog, leaves the document as it was.
+				Assert.Equal(2, Harness.Answer(() => Harness.Click(form, "ToolStripMenuItem_OpenFile_Click"), DialogResult.Yes, DialogResult.Cancel).Count);
+				Assert.False(Harness.Field<CRRDocument>(form, "crrDocument").Saved);
+				Assert.Equal(new[] { "Confirm Document Close" }, Harness.Answer(form.Close, DialogResult.No));
 			}
 		}
 	}
