@@ -72,11 +72,13 @@ namespace EnhancedControlLibrary {
     } // end of property Options
 
     /// <summary>
-    /// MemberwiseClone is shallow, so the clone and the original share one options list and adding
-    /// to either changes both.
+    /// The clone gets its own copy of the options list, so adding to either leaves the other as
+    /// it was.
     /// </summary>
     public override object Clone() {
-      return MemberwiseClone() as EmbeddedDropDownInfo;
+      EmbeddedDropDownInfo clone = MemberwiseClone() as EmbeddedDropDownInfo;
+      clone.aOptions = aOptions.Clone() as System.Collections.ArrayList;
+      return clone;
     } // end of method Clone
  
   } // end of class EmbeddedDropDownInfo
@@ -86,7 +88,7 @@ namespace EnhancedControlLibrary {
       eType = EmbeddedControlType.DropDownList;
     } // end of constructor
     public override object Clone() {
-      return MemberwiseClone() as EmbeddedDropDownListInfo;
+      return base.Clone() as EmbeddedDropDownListInfo;
     } // end of method Clone
 
   } // end of class EmbeddedDropDownListInfo

@@ -70,6 +70,12 @@ namespace EnhancedControlLibrary
         /// decrements it, and only at zero do check changes reach the user logic.
         /// </summary>
         private int bAddingRowNotificationFilter = 0;
+        /// <summary>
+        /// The underlined value font and the bold name font of link and action rows, made on first
+        /// use and shared by every row, so restyling creates no new fonts.
+        /// </summary>
+        private Font fontUnderline;
+        private Font fontBold;
 
         /// <summary>
         /// Raised when an in-place editor commits a value, with the sub-item that holds the new
@@ -297,22 +303,22 @@ namespace EnhancedControlLibrary
                                 // off.
                                 listViewItem.UseItemStyleForSubItems = false;
                                 valSubItem.ForeColor = Color.Blue;
-                                // Underline is ORed into the current style, so calling this again
-                                // keeps the existing bold or underline.
-                                Font newFont = new Font(valSubItem.Font.FontFamily, valSubItem.Font.Size, (valSubItem.Font.Style | FontStyle.Underline));
-                                valSubItem.Font = newFont;
+                                // Underline is ORed into the style of the font that the first link
+                                // row had.
+                                if (null == fontUnderline) fontUnderline = new Font(valSubItem.Font.FontFamily, valSubItem.Font.Size, (valSubItem.Font.Style | FontStyle.Underline));
+                                valSubItem.Font = fontUnderline;
                             }
                             else
                                 if (EmbeddedControlType.Action == theInfo.Type)
                                 {
                                     listViewItem.UseItemStyleForSubItems = false;
                                     //Make the Attribute/key Bold
-                                    Font boldFont = new Font(keysubItem.Font.FontFamily, keysubItem.Font.Size, (keysubItem.Font.Style | FontStyle.Bold));
-                                    keysubItem.Font = boldFont;
+                                    if (null == fontBold) fontBold = new Font(keysubItem.Font.FontFamily, keysubItem.Font.Size, (keysubItem.Font.Style | FontStyle.Bold));
+                                    keysubItem.Font = fontBold;
                                     //Make the Value Blue and Underined
                                     valSubItem.ForeColor = Color.Blue;
-                                    Font newFont = new Font(valSubItem.Font.FontFamily, valSubItem.Font.Size, (valSubItem.Font.Style | FontStyle.Underline));
-                                    valSubItem.Font = newFont;
+                                    if (null == fontUnderline) fontUnderline = new Font(valSubItem.Font.FontFamily, valSubItem.Font.Size, (valSubItem.Font.Style | FontStyle.Underline));
+                                    valSubItem.Font = fontUnderline;
                                 }
                         }
                     }
@@ -665,15 +671,17 @@ namespace EnhancedControlLibrary
                     }
                 }
                 EmbeddedControlInfo embedInfo = e.Item.Tag as EmbeddedControlInfo;
+                // A row added without infos has no editor; its check change only reaches the user
+                // event.
                 //dont allow user to change the checked state if its an Action row
-                if (EmbeddedControlType.Action == embedInfo.Type)
+                if (null != embedInfo && EmbeddedControlType.Action == embedInfo.Type)
                 {
                     // Setting Checked here raises ItemChecked again; with the row already checked
                     // that nested call lands here or restyles only.
                     e.Item.Checked = true;
                 }
                 else
-                    if (false == embedInfo.UserCanUnCheck)
+                    if (null != embedInfo && false == embedInfo.UserCanUnCheck)
                     {
                         e.Item.Checked = true;
                     }
@@ -683,7 +691,7 @@ namespace EnhancedControlLibrary
                     {
                         eUserCheckChangedEvent(this, new UserCheckChangedEventArgs(e.Item));
                     }
-                    if (EmbeddedControlType.Navigate != embedInfo.Type)
+                    if (null != embedInfo && EmbeddedControlType.Navigate != embedInfo.Type)
                     {
                         if (e.Item.Checked == true)
                         {

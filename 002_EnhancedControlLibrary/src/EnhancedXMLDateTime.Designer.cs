@@ -117,9 +117,9 @@ namespace EnhancedControlLibrary
             // 
             // dateTimePicker_Zone
             // 
-            this.dateTimePicker_Zone.CustomFormat = "hh:mm";
+            this.dateTimePicker_Zone.CustomFormat = "HH:mm";
             this.dateTimePicker_Zone.Enabled = false;
-            this.dateTimePicker_Zone.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+            this.dateTimePicker_Zone.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker_Zone.Location = new System.Drawing.Point(111, 217);
             this.dateTimePicker_Zone.Name = "dateTimePicker_Zone";
             this.dateTimePicker_Zone.ShowUpDown = true;

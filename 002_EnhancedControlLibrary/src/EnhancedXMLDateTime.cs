@@ -55,7 +55,7 @@ namespace EnhancedControlLibrary
         public string XMLDateTime
         {
             get { return (buildXmlDateTime()); }
-            set { parseXmlDateTime(value); }
+            set { parseXmlDateTime(value); EnhancedXMLDateTime_Load(this, EventArgs.Empty); }
         }
 
         ///////////////
@@ -64,9 +64,10 @@ namespace EnhancedControlLibrary
 
         public void Clear()
         {
-            // Only the fields are reset. The child controls show the change after the next Load or
-            // visibility refresh.
+            // The fields are reset and pushed into the child controls, so a Leave that follows
+            // reads the cleared values back.
             initVariables();
+            EnhancedXMLDateTime_Load(this, EventArgs.Empty);
         }
         
         public void initVariables()
@@ -91,8 +92,8 @@ namespace EnhancedControlLibrary
         }
 
         /// <summary>
-        /// This pushes the fields into the child controls. It runs on Load and again each time the
-        /// control becomes visible.
+        /// This pushes the fields into the child controls. It runs on Load, each time the control
+        /// becomes visible, and whenever Clear or XMLDateTime sets the fields.
         /// </summary>
         private void EnhancedXMLDateTime_Load(object sender, EventArgs e)
         {
@@ -102,8 +103,9 @@ namespace EnhancedControlLibrary
             dateTimePicker_Time.Value = new DateTime(2222, 1, 1, iHour, iMinute, iSecond);
 
             dateTimePicker_Zone.Format = DateTimePickerFormat.Custom;
-            dateTimePicker_Zone.CustomFormat = "hh:mm";
-            // Set through Value, as the time above: Mono parses Text strictly by the "hh:mm"
+            // The 24-hour format shows offsets of 0 and 13 to 14 hours as they are.
+            dateTimePicker_Zone.CustomFormat = "HH:mm";
+            // Set through Value, as the time above: Mono parses Text strictly by the "HH:mm"
             // format and throws on the unpadded "8:0" that the defaults give.
             dateTimePicker_Zone.Value = new DateTime(2222, 1, 1, iZoneHour, iZoneMinute, 0);
 
@@ -148,7 +150,7 @@ namespace EnhancedControlLibrary
                     if (radioButton_Timezone.Checked)
                     {
                         tZone = TimeZoneType.Specified;
-                        // The zone picker uses the "hh:mm" format, so the text splits into hours
+                        // The zone picker uses the "HH:mm" format, so the text splits into hours
                         // and minutes.
                         String[] timezoneparts = dateTimePicker_Zone.Text.Split(':');
                         iZoneHour = Convert.ToInt32(timezoneparts[0]);
@@ -348,8 +350,8 @@ namespace EnhancedControlLibrary
         }
 
         /// <summary>
-        /// Values set through XMLDateTime or Clear reach the child controls only when this refresh
-        /// runs.
+        /// Values set through XMLDateTime or Clear reach the child controls at once and again when
+        /// this refresh runs.
         /// </summary>
         private void EnhancedXMLDateTime_VisibleChanged(object sender, EventArgs e)
         {

@@ -33,7 +33,8 @@ namespace EnhancedControlLibrary {
     private int iHours;
     private int iMinutes;
     private int iSeconds;
-    private int iSecondsDecimal;
+    // The fraction's digits as written, so that leading zeros stay.
+    private string sSecondsDecimal;
 
     #region Component Designer generated code
     /// <summary> 
@@ -276,7 +277,8 @@ namespace EnhancedControlLibrary {
 
     /// <summary>
     /// The fields are zeroed before the child controls exist. The controls receive these values
-    /// only through the Load and VisibleChanged handlers.
+    /// through the Load and VisibleChanged handlers, and again whenever Clear or XMLDuration sets
+    /// them.
     /// </summary>
     public EnhancedXMLDuration() {
       initVariables();
@@ -288,13 +290,14 @@ namespace EnhancedControlLibrary {
     public string XMLDuration {
       // The result of the parse is discarded, so an invalid string leaves whatever fields were set
       // before the failure.
-      set { parseXmlDuration(value); }
+      set { parseXmlDuration(value); EnhancedXMLDuration_Load(this, EventArgs.Empty); }
       get { return buildXmlDuration(); }
     } // end of property XMLDuration
 
     // public methods
     public void Clear() {
       initVariables();
+      EnhancedXMLDuration_Load(this, EventArgs.Empty);
     } // end of method Clear
 
     // private methods
@@ -307,7 +310,7 @@ namespace EnhancedControlLibrary {
       iHours = 0;
       iMinutes = 0;
       iSeconds = 0;
-      iSecondsDecimal = 0;
+      sSecondsDecimal = "";
     } //end of method initVariables
 
     /// <summary>
@@ -321,11 +324,11 @@ namespace EnhancedControlLibrary {
       tmpXmlDuration += iYears == 0 ? "" : iYears.ToString() + "Y";
       tmpXmlDuration += iMonths == 0 ? "" : iMonths.ToString() + "M";
       tmpXmlDuration += iDays == 0 ? "" : iDays.ToString() + "D";
-      tmpXmlDuration += iHours != 0 || iMinutes != 0 || iSeconds != 0 || iSecondsDecimal != 0 ? "T" : "";
+      tmpXmlDuration += iHours != 0 || iMinutes != 0 || iSeconds != 0 || "" != sSecondsDecimal ? "T" : "";
       tmpXmlDuration += iHours == 0 ? "" : iHours.ToString() + "H";
       tmpXmlDuration += iMinutes == 0 ? "" : iMinutes.ToString() + "M";
-      tmpXmlDuration += iSeconds == 0 && iSecondsDecimal == 0 ? "" :
-                          iSeconds.ToString() + (iSecondsDecimal == 0 ? "" : "." + iSecondsDecimal.ToString() ) + "S";
+      tmpXmlDuration += iSeconds == 0 && "" == sSecondsDecimal ? "" :
+                          iSeconds.ToString() + ("" == sSecondsDecimal ? "" : "." + sSecondsDecimal) + "S";
 
       // With every component zero the string is just "P" or "-P", and both are replaced by "P0Y".
       if (tmpXmlDuration.Length < 3) tmpXmlDuration = "P0Y"; // set to 0 time not an empty string
@@ -336,7 +339,7 @@ namespace EnhancedControlLibrary {
     /// <summary>
     /// Returns false when the text does not start with an optional "-" followed by "P", or when any
     /// conversion throws. The throwing cases include a null input, non-numeric digits, or a value
-    /// above 32767 for Int16. Fields parsed before the failure keep their values.
+    /// above Int32's maximum. Fields parsed before the failure keep their values.
     /// </summary>
     private bool parseXmlDuration(string sInXmlDuration) {
       bool bError = false;
@@ -365,24 +368,25 @@ namespace EnhancedControlLibrary {
             if ('T' == tmpInXmlDuration[iPos]) {
               bTimeFlag = true;
             } else if ('Y' == tmpInXmlDuration[iPos]) {
-              iYears = Convert.ToInt16(sBuffer);
+              iYears = Convert.ToInt32(sBuffer);
               sBuffer = "";
             } else if ('M' == tmpInXmlDuration[iPos]) {
-              if (bTimeFlag) iMinutes = Convert.ToInt16(sBuffer);
-              else iMonths = Convert.ToInt16(sBuffer);
+              if (bTimeFlag) iMinutes = Convert.ToInt32(sBuffer);
+              else iMonths = Convert.ToInt32(sBuffer);
               sBuffer = "";
             } else if ('D' == tmpInXmlDuration[iPos]) {
-              iDays = Convert.ToInt16(sBuffer);
+              iDays = Convert.ToInt32(sBuffer);
               sBuffer = "";
             } else if ('H' == tmpInXmlDuration[iPos]) {
-              iHours = Convert.ToInt16(sBuffer);
+              iHours = Convert.ToInt32(sBuffer);
               sBuffer = "";
             } else if ('S' == tmpInXmlDuration[iPos]) {
-              // The seconds text is split at the first dot. The whole part and the fractional
-              // digits are stored separately as integers, and an empty part leaves the field at 0.
+              // The seconds text is split at the first dot. The whole part is stored as an integer
+              // and the fractional digits as written, once checked as a number; an empty or zero
+              // part leaves the field empty.
               string[] aTmp = sBuffer.Split(new char[] { '.' }, 2);
-              if ("" != aTmp[0]) iSeconds = Convert.ToInt16(aTmp[0]);
-              if (2 ==  aTmp.Length && "" != aTmp[1]) iSecondsDecimal = Convert.ToInt16(aTmp[1]);
+              if ("" != aTmp[0]) iSeconds = Convert.ToInt32(aTmp[0]);
+              if (2 ==  aTmp.Length && "" != aTmp[1] && 0 != Convert.ToInt32(aTmp[1])) sSecondsDecimal = aTmp[1];
               sBuffer = "";
             } else {
               // Every character that is not a designator is collected into the number for the next
@@ -407,7 +411,7 @@ namespace EnhancedControlLibrary {
       numericUpDown_Hours.Value = numericUpDown_Hours.Maximum < iHours ? numericUpDown_Hours.Maximum : iHours;
       numericUpDown_Minutes.Value = numericUpDown_Minutes.Maximum < iMinutes ? numericUpDown_Minutes.Maximum : iMinutes;
       numericUpDown_Seconds.Value = numericUpDown_Seconds.Maximum < iSeconds ? numericUpDown_Seconds.Maximum : iSeconds;
-      maskedTextBox_SecondsDecimal.Text = iSecondsDecimal.ToString();
+      maskedTextBox_SecondsDecimal.Text = sSecondsDecimal;
     } //end of method EnhancedXMLDuration_Load
 
     /// <summary>
@@ -421,8 +425,9 @@ namespace EnhancedControlLibrary {
       iHours = "" == numericUpDown_Hours.Text ? 0 : (int)numericUpDown_Hours.Value;
       iMinutes = "" == numericUpDown_Minutes.Text ? 0 : (int)numericUpDown_Minutes.Value;
       iSeconds = "" == numericUpDown_Seconds.Text ? 0 : (int)numericUpDown_Seconds.Value;
-      // The mask "9999" allows up to four digits, and an empty box counts as 0.
-      iSecondsDecimal = 0 < maskedTextBox_SecondsDecimal.Text.Length ? Convert.ToInt32(maskedTextBox_SecondsDecimal.Text) : 0;
+      // The mask "9999" allows up to four digits or spaces; the digits are kept as typed, and an
+      // empty box means no fraction.
+      sSecondsDecimal = maskedTextBox_SecondsDecimal.Text.Replace(" ", "");
     } //end of method EnhancedXMLDuration_Leave
 
     private void numericUpDown_Years_KeyPress(object sender, KeyPressEventArgs e) {
@@ -510,18 +515,18 @@ namespace EnhancedControlLibrary {
     private void maskedTextBox_SecondsDecimal_KeyPress(object sender, KeyPressEventArgs e) {
       switch (e.KeyChar) {
         case (char)Keys.Escape:
-          maskedTextBox_SecondsDecimal.Text = iSecondsDecimal.ToString();
+          maskedTextBox_SecondsDecimal.Text = sSecondsDecimal;
           this.Visible = false;
           break;
         case (char)Keys.Enter:
-          iSecondsDecimal = 0 < maskedTextBox_SecondsDecimal.Text.Length ? Convert.ToInt32(maskedTextBox_SecondsDecimal.Text) : 0;
+          sSecondsDecimal = maskedTextBox_SecondsDecimal.Text.Replace(" ", "");
           this.Visible = false;
           break;
       }
     } //end of method maskedTextBox_SecondsDecimal_KeyPress
 
     /// <summary>
-    /// The fields are reloaded only when the control becomes visible, so each time it is shown it
+    /// The fields are reloaded when the control becomes visible, so each time it is shown it
     /// reflects the stored values and not earlier uncommitted edits.
     /// </summary>
     private void EnhancedXMLDuration_VisibleChanged(object sender, EventArgs e) {

@@ -84,6 +84,22 @@ namespace CRR_Manager.Tests
 		}
 
 		[Fact]
+		public void ARowWithoutInfosReachesTheUserEventWhenChecked()
+		{
+			using (Form host = new Form())
+			{
+				EnhancedControlLibrary.EnhancedListView list = new EnhancedControlLibrary.EnhancedListView();
+				host.Controls.Add(list);
+				host.Show();
+				list.AddRow("name", "value", null, null, false);
+				bool bRaised = false;
+				list.OnUserCheckChanged += delegate { bRaised = true; };
+				list.Items[0].Checked = true;
+				Assert.True(bRaised);
+			}
+		}
+
+		[Fact]
 		public void ActionRowsAddAndSelectARuleThenDeleteIt()
 		{
 			using (CRRManager form = Harness.StartForm())

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Windows.Forms;
 using EnhancedControlLibrary;
 using Xunit;
 
@@ -49,6 +50,7 @@ namespace CRR_Manager.Tests
 		[InlineData("-P1Y2M3DT4H5M6.7S", "-P1Y2M3DT4H5M6.7S")]
 		[InlineData("PT5M", "PT5M")]
 		[InlineData("P", "P0Y")]
+		[InlineData("PT1.05S", "PT1.05S")]
 		public void DurationEditorReadsAndWritesXmlDurations(string input, string expected)
 		{
 			EnhancedXMLDuration editor = new EnhancedXMLDuration();
@@ -66,6 +68,50 @@ namespace CRR_Manager.Tests
 			EnhancedXMLDateTime editor = new EnhancedXMLDateTime();
 			editor.XMLDateTime = value;
 			Assert.Equal(value, editor.XMLDateTime);
+		}
+
+		[Fact]
+		public void ShownDurationEditorReadsBackWhatWasSetOrClearedWhenFocusLeaves()
+		{
+			using (Form host = new Form())
+			{
+				EnhancedXMLDuration editor = new EnhancedXMLDuration();
+				host.Controls.Add(editor);
+				host.Show();
+				editor.XMLDuration = "P2DT1.05S";
+				Harness.Call(editor, "EnhancedXMLDuration_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("P2DT1.05S", editor.XMLDuration);
+
+				editor.Clear();
+				Harness.Call(editor, "EnhancedXMLDuration_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("P0Y", editor.XMLDuration);
+
+				Harness.Field<MaskedTextBox>(editor, "maskedTextBox_SecondsDecimal").Text = "1 2";
+				Harness.Call(editor, "EnhancedXMLDuration_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("PT0.12S", editor.XMLDuration);
+			}
+		}
+
+		[Fact]
+		public void ShownDateTimeEditorReadsBackWhatWasSetOrClearedWhenFocusLeaves()
+		{
+			using (Form host = new Form())
+			{
+				EnhancedXMLDateTime editor = new EnhancedXMLDateTime();
+				editor.XMLDateTime = "2002-10-10T12:00:00+13:00";
+				host.Controls.Add(editor);
+				host.Show();
+				Harness.Call(editor, "EnhancedXMLDateTime_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("2002-10-10T12:00:00+13:00", editor.XMLDateTime);
+
+				editor.XMLDateTime = "2002-10-10T12:00:00-00:30";
+				Harness.Call(editor, "EnhancedXMLDateTime_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("2002-10-10T12:00:00-00:30", editor.XMLDateTime);
+
+				editor.Clear();
+				Harness.Call(editor, "EnhancedXMLDateTime_Leave", editor, System.EventArgs.Empty);
+				Assert.Equal("2008-01-01T12:00:00Z", editor.XMLDateTime);
+			}
 		}
 	}
 }
