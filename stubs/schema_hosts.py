@@ -2,11 +2,11 @@
 """Stand-in for the web hosts of the schemas that net-enabled validation imports (ISAN, Coral,
 the XML namespace), which no machine here reaches. An HTTP proxy on 127.0.0.1: a request for
 .../NAME.xsd, whatever its host, is answered with the program's own copy
-001_CRRManager/src/Resources/Offline_NAME.xsd, anything else with 404. Point the program at it
+CRRManager/src/Resources/Offline_NAME.xsd, anything else with 404. Point the program at it
 with http_proxy=http://127.0.0.1:PORT. Usage: schema_hosts.py [PORT] (default 8089)."""
 import http.server, os, sys
 
-SCHEMAS = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "001_CRRManager", "src", "Resources")
+SCHEMAS = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "CRRManager", "src", "Resources")
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
