@@ -177,14 +177,14 @@ namespace CRR_Manager
 					{
 						switch (ecInfo.ParentType)
 						{
-							case ParentType.XML_ELEMENT:
+							case ParentType.Element:
 								// Checking an element row creates that element under the selected
 								// node and stores it on the row, so later unchecking can remove
 								// it.
 								XmlNode newXmlNode = createNode(e.CheckChangedItem.Text);
 								ecInfo.Tag = newXmlNode;
 								break;
-							case ParentType.XML_ATTRIBUTE:
+							case ParentType.Attribute:
 								// The row's text is the attribute name.
 								addAttribute(e.CheckChangedItem.Text);
 								break;
@@ -196,13 +196,13 @@ namespace CRR_Manager
 					{
 						switch (ecInfo.ParentType)
 						{
-							case ParentType.XML_ELEMENT:
+							case ParentType.Element:
 								// Unchecking removes the element stored when it was checked, and
 								// clears the tag so a later check creates a new one.
 								removeNode(ecInfo.Tag as XmlNode);
 								ecInfo.Tag = null;
 								break;
-							case ParentType.XML_ATTRIBUTE:
+							case ParentType.Attribute:
 								removeNodeAttribute(e.CheckChangedItem.Text);
 								break;
 							default:
@@ -394,7 +394,7 @@ namespace CRR_Manager
                                     xmlTempDurationInfo.Tag = inXmlRule.XmlNode;
                                     xmlTempDurationInfo.Name = "Text";
                                     xmlTempDurationInfo.UserCanUnCheck = false;
-                                    xmlTempDurationInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                    xmlTempDurationInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                     detailsPanel1ListView.AddRow(xmlTempDurationInfo.Name, inXmlRule.XmlNode.Value, null, xmlTempDurationInfo, true);
                                     added = true;
                                     break;
@@ -403,7 +403,7 @@ namespace CRR_Manager
                                     xmlTempDateTimeInfo.Tag = inXmlRule.XmlNode;
                                     xmlTempDateTimeInfo.Name = "Text";
                                     xmlTempDateTimeInfo.UserCanUnCheck = false;
-                                    xmlTempDateTimeInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                    xmlTempDateTimeInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                     detailsPanel1ListView.AddRow(xmlTempDateTimeInfo.Name, inXmlRule.XmlNode.Value, null, xmlTempDateTimeInfo, true);
                                     added = true;
                                     break;
@@ -414,7 +414,7 @@ namespace CRR_Manager
                                     matempmasktext.Tag = inXmlRule.XmlNode;
                                     matempmasktext.Name = "Text";
                                     matempmasktext.UserCanUnCheck = false;
-                                    matempmasktext.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                    matempmasktext.ParentType = EnhancedControlLibrary.ParentType.Element;
                                     matempmasktext.AddValueFormatHandler(node.dFormatValueHandler);
                                     RVItemMaskedString tempRi = node as RVItemMaskedString;
                                     RVItemVariesString tempRv = node as RVItemVariesString;
@@ -436,7 +436,7 @@ namespace CRR_Manager
                                     xmlTempOptionInfo.Tag = inXmlRule.XmlNode;
                                     xmlTempOptionInfo.Name = "Text";
                                     xmlTempOptionInfo.UserCanUnCheck = false;
-                                    xmlTempOptionInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                    xmlTempOptionInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                     xmlTempOptionInfo.AddValueFormatHandler(node.dFormatValueHandler);
                                     RVItemOneOfString rvi = node as RVItemOneOfString;
                                     // The offered options depend on the mode, so full mode may
@@ -450,7 +450,7 @@ namespace CRR_Manager
                                     xmlTempOptionCInfo.Tag = inXmlRule.XmlNode;
                                     xmlTempOptionCInfo.Name = "Text";
                                     xmlTempOptionCInfo.UserCanUnCheck = false;
-                                    xmlTempOptionCInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                    xmlTempOptionCInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                     xmlTempOptionCInfo.AddValueFormatHandler(node.dFormatValueHandler);
                                     RVItemOneOfStringCustom rovsc = node as RVItemOneOfStringCustom;
                                     xmlTempOptionCInfo.Options = rovsc.GetOptions(crrDocument.FullVersionMode);
@@ -470,7 +470,7 @@ namespace CRR_Manager
                         textInfo.Tag = inXmlRule.XmlNode;
                         textInfo.Name = "Text";
                         textInfo.UserCanUnCheck = false;
-                        textInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                        textInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                         textInfo.AddValueFormatHandler((null==inXmlRule.Rule)?null:inXmlRule.Rule.dFormatValueHandler);
                         detailsPanel1ListView.AddRow(textInfo.Name, inXmlRule.XmlNode.Value, null, textInfo, true);
                     }
@@ -484,7 +484,7 @@ namespace CRR_Manager
                         EmbeddedActionInfo delInfo = new EmbeddedActionInfo();
                         delInfo.Name = "Delete";
                         delInfo.Tag = inXmlRule.XmlNode;
-                        delInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                        delInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                         delInfo.UserCanUnCheck = false;
                         detailsPanel1ListView.AddRow("ACTION", "Delete this...", null, delInfo, true);
                         return;
@@ -496,7 +496,7 @@ namespace CRR_Manager
                             EmbeddedActionInfo addInfo = new EmbeddedActionInfo();
                             addInfo.Name = "Add";
                             addInfo.Tag = inXmlRule.XmlNode;
-                            addInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                            addInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
 
                             detailsPanel1ListView.AddRow("ACTION", "New Rule...", null, addInfo, true);
                             // New Asset is offered on the RuleList only while no AssetList exists;
@@ -506,7 +506,7 @@ namespace CRR_Manager
                                 addInfo = new EmbeddedActionInfo();
                                 addInfo.Name = "Add Asset";
                                 addInfo.Tag = inXmlRule.XmlNode;
-                                addInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                addInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                 detailsPanel1ListView.AddRow("ACTION", "New Asset...", null, addInfo, true);
                             }
                         }
@@ -515,7 +515,7 @@ namespace CRR_Manager
                             EmbeddedActionInfo addInfo = new EmbeddedActionInfo();
                             addInfo.Name = "Add";
                             addInfo.Tag = inXmlRule.XmlNode;
-                            addInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                            addInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
 
                             detailsPanel1ListView.AddRow("ACTION", "New Country...", null, addInfo, true);
                         }
@@ -528,14 +528,14 @@ namespace CRR_Manager
                                 EmbeddedActionInfo delInfo = new EmbeddedActionInfo();
                                 delInfo.Name = "Delete";
                                 delInfo.Tag = inXmlRule.XmlNode;
-                                delInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                delInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                 delInfo.UserCanUnCheck = false;
                                 detailsPanel1ListView.AddRow("ACTION", "Delete this...", null, delInfo, true);
                             }
                             EmbeddedActionInfo addInfo = new EmbeddedActionInfo();
                             addInfo.Name = "Add";
                             addInfo.Tag = inXmlRule.XmlNode;
-                            addInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                            addInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
 
                             detailsPanel1ListView.AddRow("ACTION", "New Asset...", null, addInfo, true);
                         }
@@ -544,7 +544,7 @@ namespace CRR_Manager
                             EmbeddedActionInfo delInfo = new EmbeddedActionInfo();
                             delInfo.Name = "Delete";
                             delInfo.Tag = inXmlRule.XmlNode;
-                            delInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                            delInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                             delInfo.UserCanUnCheck = false;
                             detailsPanel1ListView.AddRow("ACTION", "Delete this...", null, delInfo, true);
                             // Groups can be added to an asset only in full mode.
@@ -553,7 +553,7 @@ namespace CRR_Manager
                                 EmbeddedActionInfo addInfo = new EmbeddedActionInfo();
                                 addInfo.Name = "Add";
                                 addInfo.Tag = inXmlRule.XmlNode;
-                                addInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                addInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                 addInfo.UserCanUnCheck = false;
 
                                 detailsPanel1ListView.AddRow("ACTION", "New Group...", null, addInfo, true);
@@ -584,7 +584,7 @@ namespace CRR_Manager
                                     EmbeddedXMLDurationInfo tempDuration = new EmbeddedXMLDurationInfo();
                                     tempDuration.Tag = inXmlRule.XmlNode;
                                     tempDuration.Name = attribItem.sName;
-                                    tempDuration.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempDuration.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     // Only attributes marked One cannot be unchecked.
                                     tempDuration.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempDuration.AddValueFormatHandler(attribItem.dFormatValueHandler);
@@ -594,7 +594,7 @@ namespace CRR_Manager
                                     EmbeddedXMLDateTimeInfo tempDateTime = new EmbeddedXMLDateTimeInfo();
                                     tempDateTime.Tag = inXmlRule.XmlNode;
                                     tempDateTime.Name = attribItem.sName;
-                                    tempDateTime.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempDateTime.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempDateTime.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempDateTime.AddValueFormatHandler(attribItem.dFormatValueHandler);
                                     detailsPanel1ListView.AddRow(attribItem.sName, sValue, null, tempDateTime, bChecked);
@@ -603,7 +603,7 @@ namespace CRR_Manager
                                     EmbeddedMaskedTextBoxInfo tempBox = new EmbeddedMaskedTextBoxInfo();
                                     tempBox.Tag = inXmlRule.XmlNode;
                                     tempBox.Name = attribItem.sName;
-                                    tempBox.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempBox.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempBox.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempBox.AddValueFormatHandler(attribItem.dFormatValueHandler);
                                     RVItemMaskedString tempRi = attribItem as RVItemMaskedString;
@@ -614,7 +614,7 @@ namespace CRR_Manager
                                     EmbeddedTextBoxInfo tempNotEmptyBox = new EmbeddedTextBoxInfo();
                                     tempNotEmptyBox.Tag = inXmlRule.XmlNode;
                                     tempNotEmptyBox.Name = attribItem.sName;
-                                    tempNotEmptyBox.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempNotEmptyBox.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempNotEmptyBox.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempNotEmptyBox.AddValueFormatHandler(attribItem.dFormatValueHandler);
                                     detailsPanel1ListView.AddRow(attribItem.sName, sValue, null, tempNotEmptyBox, bChecked);
@@ -625,7 +625,7 @@ namespace CRR_Manager
                                     tempOption.Options = rvi.GetOptions(crrDocument.FullVersionMode);
                                     tempOption.Tag = inXmlRule.XmlNode;
                                     tempOption.Name = attribItem.sName;
-                                    tempOption.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempOption.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempOption.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempOption.AddValueFormatHandler(attribItem.dFormatValueHandler);
                                     detailsPanel1ListView.AddRow(attribItem.sName, sValue, null, tempOption, bChecked);
@@ -636,7 +636,7 @@ namespace CRR_Manager
                                     tempOptionC.Options = rvici.GetOptions(crrDocument.FullVersionMode);
                                     tempOptionC.Tag = inXmlRule.XmlNode;
                                     tempOptionC.Name = attribItem.sName;
-                                    tempOptionC.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempOptionC.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempOptionC.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempOptionC.AddValueFormatHandler(attribItem.dFormatValueHandler);
                                     detailsPanel1ListView.AddRow(attribItem.sName, sValue, null, tempOptionC, bChecked);
@@ -647,7 +647,7 @@ namespace CRR_Manager
                                     tempTrueFalse.AddOption("false");
                                     tempTrueFalse.Tag = inXmlRule.XmlNode;
                                     tempTrueFalse.Name = attribItem.sName;
-                                    tempTrueFalse.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempTrueFalse.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempTrueFalse.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     detailsPanel1ListView.AddRow(attribItem.sName, sValue, null, tempTrueFalse, bChecked);
                                     break;
@@ -662,7 +662,7 @@ namespace CRR_Manager
                                     }
                                     tempInteger.Tag = inXmlRule.XmlNode;
                                     tempInteger.Name = attribItem.sName;
-                                    tempInteger.ParentType = EnhancedControlLibrary.ParentType.XML_ATTRIBUTE;
+                                    tempInteger.ParentType = EnhancedControlLibrary.ParentType.Attribute;
                                     tempInteger.UserCanUnCheck = (RVOption.One != attribItem.oOption);
                                     tempInteger.AddValueFormatHandler(attribItem.dFormatValueHandler);
                                     detailsPanel1ListView.AddRow(attribItem.sName, sValue, null, tempInteger, bChecked);
@@ -678,7 +678,7 @@ namespace CRR_Manager
                         EmbeddedNavigationInfo zNavInfo = new EmbeddedNavigationInfo();
                         zNavInfo.Name = inXmlRule.XmlNode.FirstChild.Name;
                         zNavInfo.Tag = inXmlRule.XmlNode.FirstChild;
-                        zNavInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                        zNavInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                         zNavInfo.UserCanUnCheck = false;
                         detailsPanel1ListView.AddRow("Text", "Details...", null, zNavInfo, null != zNavInfo.Tag);
                     }
@@ -699,7 +699,7 @@ namespace CRR_Manager
                                 // A missing child gives a null tag, which makes the row unchecked;
                                 // checking it then creates the child.
                                 gNavInfo.Tag = crrDocument.FindXmlChild(inXmlRule.XmlNode, itemChild.sName);
-                                gNavInfo.ParentType = EnhancedControlLibrary.ParentType.XML_ELEMENT;
+                                gNavInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
                                 gNavInfo.UserCanUnCheck = (RVOption.One != itemChild.oOption);
 
                                 detailsPanel1ListView.AddRow(itemChild.sName, "Details...", null, gNavInfo, null != gNavInfo.Tag);

@@ -10,9 +10,7 @@ namespace EnhancedControlLibrary
         /// <summary>
         /// Defines a control with an attribute in parent.
         /// </summary>
-        Attribute,
-        XML_ELEMENT = Element,
-        XML_ATTRIBUTE = Attribute
+        Attribute
     }
 
     /// The enum indicating control type.
