@@ -862,10 +862,10 @@ namespace CRR_Manager
 		{
 			// New content always goes under the last top-level tree node, which is the
 			// document-name node added just before this call.
-			int iNumNodes = assetRulesTreeView.Nodes.Count - 1;
-			if (iNumNodes >= 0)
+			int iLastNode = assetRulesTreeView.Nodes.Count - 1;
+			if (iLastNode >= 0)
 			{
-				TreeNode tnTemp = assetRulesTreeView.Nodes[iNumNodes];
+				TreeNode tnTemp = assetRulesTreeView.Nodes[iLastNode];
 				string sNodeText = xmlNewNode.Name;
 				sNodeText += buildAttributeName(xmlNewNode);
 				// No need to populate information here since this

@@ -286,12 +286,12 @@ namespace CRR_Manager
 		/// element got selected.  Uses the element to then populate the information
 		/// panel.
 		/// </summary>
-		/// <param name="iNode"></param>
-		private void showNodeDetails(TreeNode iNode)
+		/// <param name="inNode"></param>
+		private void showNodeDetails(TreeNode inNode)
 		{
 			// The current node is stored even when it is null, so later edits act on nothing
 			// rather than on a stale node.
-			tnCurrentTreeNode = iNode;
+			tnCurrentTreeNode = inNode;
 
 			// The document-name root has no parent and no tag, so selecting it clears the details.
 			if ((null != tnCurrentTreeNode) && (null != tnCurrentTreeNode.Parent))
@@ -410,25 +410,25 @@ namespace CRR_Manager
                                 case RulesValidator.RVTypes.MaskedText:
                                 case RulesValidator.RVTypes.TimeCode:
                                 case RulesValidator.RVTypes.CountryCode:
-                                    EmbeddedMaskedTextBoxInfo matempmasktext = new EmbeddedMaskedTextBoxInfo();
-                                    matempmasktext.Tag = inXmlRule.XmlNode;
-                                    matempmasktext.Name = "Text";
-                                    matempmasktext.UserCanUnCheck = false;
-                                    matempmasktext.ParentType = EnhancedControlLibrary.ParentType.Element;
-                                    matempmasktext.AddValueFormatHandler(node.dFormatValueHandler);
+                                    EmbeddedMaskedTextBoxInfo xmlTempMaskedTextInfo = new EmbeddedMaskedTextBoxInfo();
+                                    xmlTempMaskedTextInfo.Tag = inXmlRule.XmlNode;
+                                    xmlTempMaskedTextInfo.Name = "Text";
+                                    xmlTempMaskedTextInfo.UserCanUnCheck = false;
+                                    xmlTempMaskedTextInfo.ParentType = EnhancedControlLibrary.ParentType.Element;
+                                    xmlTempMaskedTextInfo.AddValueFormatHandler(node.dFormatValueHandler);
                                     RVItemMaskedString tempRi = node as RVItemMaskedString;
                                     RVItemVariesString tempRv = node as RVItemVariesString;
                                     // A varying item takes its mask from the parent node; a plain
                                     // masked item uses its own mask.
                                     if (null == tempRv)
                                     {
-                                        matempmasktext.Mask = tempRi.sMask;
+                                        xmlTempMaskedTextInfo.Mask = tempRi.sMask;
                                     }
                                     else
                                     {
-                                        matempmasktext.Mask = crrDocument.GetParentTextNodeMask(tempRv, inXmlRule.XmlNode.ParentNode);
+                                        xmlTempMaskedTextInfo.Mask = crrDocument.GetParentTextNodeMask(tempRv, inXmlRule.XmlNode.ParentNode);
                                     }
-                                    detailsPanel1ListView.AddRow(matempmasktext.Name, inXmlRule.XmlNode.Value, null, matempmasktext, true);
+                                    detailsPanel1ListView.AddRow(xmlTempMaskedTextInfo.Name, inXmlRule.XmlNode.Value, null, xmlTempMaskedTextInfo, true);
                                     added = true;
                                     break;
                                 case RulesValidator.RVTypes.OneOfString:

@@ -1708,10 +1708,10 @@ namespace CRR_Manager
                 // Schema temp files use fixed names in the temp folder rather than unique ones, so
                 // the bundled schemas can resolve each other's imports by those file names.
                 string tempRulesXsdFile = Path.GetTempPath() + "Rules.xsd";
-                string resourcePath_S = "CRR_Manager.Resources.rules.xsd";
+                string rulesRscPath = "CRR_Manager.Resources.rules.xsd";
 
                 string tempCrGenericFile = Path.GetTempPath() + "crGeneric.xsd";
-                string offlineRscPath_S = bOnline ? "CRR_Manager.Resources.crGeneric.xsd" : "CRR_Manager.Resources.Offline_crGeneric.xsd";
+                string crGenericRscPath = bOnline ? "CRR_Manager.Resources.crGeneric.xsd" : "CRR_Manager.Resources.Offline_crGeneric.xsd";
 
                 string tempISANFile = Path.GetTempPath() + "isan.xsd";
                 string isanRscPath = "CRR_Manager.Resources.Offline_isan.xsd";
@@ -1719,12 +1719,12 @@ namespace CRR_Manager
                 string tempCoralCoreFile = Path.GetTempPath() + "CoralCore4-0.xsd";
                 string coralRscPath = "CRR_Manager.Resources.Offline_CoralCore4-0.xsd";
 
-                string tempXMLFile = Path.GetTempPath() + "XML.xsd";
+                string tempXmlNamespaceFile = Path.GetTempPath() + "XML.xsd";
                 string xmlNamespacePath = "CRR_Manager.Resources.Offline_XML.xsd";
                 
                 // Each extraction failure deletes the files created before it; the cleanup lists
                 // grow step by step to match.
-                if (!Utilities.CreateFileFromResource(tempRulesXsdFile, resourcePath_S))
+                if (!Utilities.CreateFileFromResource(tempRulesXsdFile, rulesRscPath))
                 {
                     // If error, delete XML temp file.
                     File.Delete(tempXmlFile);
@@ -1732,7 +1732,7 @@ namespace CRR_Manager
                     throw new Exception("Rules.xsd could not be extracted from the program module.");
                 }
 
-                if (!Utilities.CreateFileFromResource(tempCrGenericFile, offlineRscPath_S))
+                if (!Utilities.CreateFileFromResource(tempCrGenericFile, crGenericRscPath))
                 {
                     // If error, delete XML temp file.
                     File.Delete(tempXmlFile);
@@ -1764,7 +1764,7 @@ namespace CRR_Manager
                         throw new Exception("Offline_CoralCore4-0.xsd could not be extracted from the program module.");
                     }
 
-                    if (!Utilities.CreateFileFromResource(tempXMLFile, xmlNamespacePath))
+                    if (!Utilities.CreateFileFromResource(tempXmlNamespaceFile, xmlNamespacePath))
                     {
                         // If error, delete XML temp file.
                         File.Delete(tempXmlFile);
@@ -1787,7 +1787,7 @@ namespace CRR_Manager
                 {
                     xmlSchemaSet.Add("http://www.isan.org/ISAN/isan", tempISANFile);
                     xmlSchemaSet.Add("http://www.coral-interop.org/arch/core/4-0", tempCoralCoreFile);
-                    xmlSchemaSet.Add("http://www.w3.org/XML/1998/namespace", tempXMLFile);
+                    xmlSchemaSet.Add("http://www.w3.org/XML/1998/namespace", tempXmlNamespaceFile);
                 }
 
                 XmlReaderSettings xmlSettings = new XmlReaderSettings();
@@ -1814,7 +1814,7 @@ namespace CRR_Manager
                     {
                         File.Delete(tempISANFile);
                         File.Delete(tempCoralCoreFile);
-                        File.Delete(tempXMLFile);
+                        File.Delete(tempXmlNamespaceFile);
                     }
 
                     // The exception is caught below, so the joined message list ends up in sError
@@ -1832,7 +1832,7 @@ namespace CRR_Manager
                 {
                     File.Delete(tempISANFile);
                     File.Delete(tempCoralCoreFile);
-                    File.Delete(tempXMLFile);
+                    File.Delete(tempXmlNamespaceFile);
                 }
 				
                 // Exceptions from Save, schema compilation or reading skip the temp file cleanup

@@ -69,7 +69,7 @@ namespace EnhancedControlLibrary
         /// counts one for every row and a second for editable rows. Each ignored notification
         /// decrements it, and only at zero do check changes reach the user logic.
         /// </summary>
-        private int bAddingRowNotificationFilter = 0;
+        private int iAddingRowNotificationFilter = 0;
         /// <summary>
         /// The underlined value font and the bold name font of link and action rows, made on first
         /// use and shared by every row, so restyling creates no new fonts.
@@ -207,11 +207,11 @@ namespace EnhancedControlLibrary
             // Raise the filter before the item is checked or added, so that ItemChecked
             // notifications caused by setting up the row do not run the user check logic or open
             // an editor.
-            bAddingRowNotificationFilter++;
+            iAddingRowNotificationFilter++;
 
             if(bEditable)
             {
-                bAddingRowNotificationFilter++;
+                iAddingRowNotificationFilter++;
             }
             ListViewItem anItem = new ListViewItem(sCol1);
 
@@ -244,7 +244,7 @@ namespace EnhancedControlLibrary
             this.Items.Add(anItem);
             // Only the notifications that adding the row raised are swallowed; Mono raises none,
             // and a count left over would swallow the user's next check changes.
-            bAddingRowNotificationFilter = 0;
+            iAddingRowNotificationFilter = 0;
         }
 
         /// <summary>
@@ -340,16 +340,16 @@ namespace EnhancedControlLibrary
             outColumnIndex = 0;
             bool bRC = false;
 
-            int mCount = 0;
+            int iHitItem = 0;
 
             LVHITTESTINFO myInfo = new LVHITTESTINFO();
             myInfo.pt.x = inX;
             myInfo.pt.y = inY;
 
             // The native call returns the hit item index, or -1 when nothing was hit.
-            mCount = SendMessage(Handle, LVM_SUBITEMHITTEST, IntPtr.Zero, ref myInfo);
+            iHitItem = SendMessage(Handle, LVM_SUBITEMHITTEST, IntPtr.Zero, ref myInfo);
 
-            if (mCount >= 0)
+            if (iHitItem >= 0)
             {
                 if ((myInfo.flags & LVHT_ONITEM) != 0)
                 {
@@ -655,7 +655,7 @@ namespace EnhancedControlLibrary
         {
             updateListViewItemEnableColors(e.Item);
 
-            if (0 == bAddingRowNotificationFilter)
+            if (0 == iAddingRowNotificationFilter)
             {
                 // The first tagged sub-item's info is cached on the row, so the column 0 info wins
                 // when both are set.
@@ -705,7 +705,7 @@ namespace EnhancedControlLibrary
             else
             {
                 // Consumes one notification counted by AddRow.
-                bAddingRowNotificationFilter--;
+                iAddingRowNotificationFilter--;
             }
         }
 
