@@ -162,8 +162,7 @@ namespace CRR_Manager
 		// ----------  GetOwnerNodes  ----------
 		public XmlNodeList GetOwnerNodes()
 		{
-			XmlNodeList ownerNodes = dom.SelectNodes("descendant::xmlrules:Owner", nsm);
-			return ownerNodes;
+			return dom.SelectNodes("descendant::xmlrules:Owner", nsm);
 		}
 
 
@@ -171,8 +170,7 @@ namespace CRR_Manager
         // ----------  GetAssetListNodes  ----------
 		public XmlNodeList GetAssetListNodes()
 		{
-			XmlNodeList alNodes = dom.SelectNodes("descendant::xmlrules:AssetList", nsm);
-			return alNodes;
+			return dom.SelectNodes("descendant::xmlrules:AssetList", nsm);
 		}
 
 
@@ -265,8 +263,7 @@ namespace CRR_Manager
 		{
 			// Saving works on a deep clone so the geofilter removes rules from the written file
 			// only, never from the document being edited.
-			System.Xml.XmlDocument saveDom = new XmlDocument();
-			saveDom = dom.Clone() as System.Xml.XmlDocument;
+			System.Xml.XmlDocument saveDom = dom.Clone() as System.Xml.XmlDocument;
 
 			if(gfFilter.Enabled)
 			{	// Filter rule WITHIN the xml document copy and not in the document itself.
@@ -324,8 +321,6 @@ namespace CRR_Manager
 		{
 			// Returns an empty string both when the attribute is missing and when it is present
 			// with an empty value.
-			string sValue = "";
-			
 			foreach(XmlAttribute node in inNode.Attributes)
 			{
 				if(inAttributeName == node.Name)
@@ -333,7 +328,7 @@ namespace CRR_Manager
 					return node.Value;
 				}
 			}
-			return sValue;
+			return "";
 		}
 
 

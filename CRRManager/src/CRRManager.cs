@@ -819,9 +819,8 @@ namespace CRR_Manager
 			// user cancels afterwards keeps the document unsaved.
 			if (!crrDocument.Saved)
 			{
-				bool bResult = (DialogResult.Yes == MessageBox.Show("The current document is unsaved. Are you sure you want to continue?",
+				return (DialogResult.Yes == MessageBox.Show("The current document is unsaved. Are you sure you want to continue?",
 					"Confirm Document Close", MessageBoxButtons.YesNo, MessageBoxIcon.Question));
-				return bResult;
 			}
 			return true;
 		}
@@ -846,7 +845,7 @@ namespace CRR_Manager
 
 				// The document element becomes the single child of the root, with its children
 				// filtered by country.
-				addNodeList(crrDocument.GetChildNodes(), (XmlNode)crrDocument.Dom.DocumentElement);
+				addNodeList(crrDocument.GetChildNodes(), crrDocument.Dom.DocumentElement);
 
 				assetRulesTreeView.ExpandAll();
 			}
@@ -1125,7 +1124,7 @@ namespace CRR_Manager
 						if (xmlNode.Name != "#text")
 						{
                             tmpNode.ForeColor = Color.DarkRed;
-                            tmpNode.NodeFont = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Italic);
+                            tmpNode.NodeFont = fontNotEditable;
 						}
 					}
 					// Leaves are always appended; bAdd only affects the branch case.

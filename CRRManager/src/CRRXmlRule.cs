@@ -53,7 +53,7 @@ namespace CRR_Manager
 		/// </summary>
 		public bool HasRule() 
 		{
-			return null == rule ? false : true;
+			return null != rule;
 		}
 
 	}

@@ -292,7 +292,7 @@ namespace CRR_Manager
                 "@ is a separator,\n " +
                 "and ff is a framerate.";
             tcrSegStart.oOption = RVOption.One;
-            ((RVItemTimeCode)tcrSegStart).dFormatValueHandler += new EmbeddedControlInfo.ValueFormatHandler(TimeCodeFormatter);
+            tcrSegStart.dFormatValueHandler += new EmbeddedControlInfo.ValueFormatHandler(TimeCodeFormatter);
             stdTimeCodeRangeItem.AddChild(tcrSegStart);
 
             RVItem tcrSegEnd = new RVItemTimeCode();
@@ -307,7 +307,7 @@ namespace CRR_Manager
                 "@ is a separator,\n " +
                 "and ff is a framerate.";
             tcrSegEnd.oOption = RVOption.One;
-            ((RVItemTimeCode)tcrSegEnd).dFormatValueHandler += new EmbeddedControlInfo.ValueFormatHandler(TimeCodeFormatter);
+            tcrSegEnd.dFormatValueHandler += new EmbeddedControlInfo.ValueFormatHandler(TimeCodeFormatter);
             stdTimeCodeRangeItem.AddChild(tcrSegEnd);
 
             RVItem stdActionsItem = new RVItem();
@@ -1278,9 +1278,7 @@ namespace CRR_Manager
             /// </summary>
             public virtual object Clone()
             {
-                RVItem cloned = MemberwiseClone() as RVItem;
-
-                return cloned;
+                return MemberwiseClone() as RVItem;
             }
         }
 
@@ -1293,9 +1291,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemString cloned = MemberwiseClone() as RVItemString;
-
-                return cloned;
+                return MemberwiseClone() as RVItemString;
             }
         }
 
@@ -1312,9 +1308,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemMaskedString cloned = MemberwiseClone() as RVItemMaskedString;
-
-                return cloned;
+                return MemberwiseClone() as RVItemMaskedString;
             }
         }
 
@@ -1328,9 +1322,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemBoolean cloned = MemberwiseClone() as RVItemBoolean;
-
-                return cloned;
+                return MemberwiseClone() as RVItemBoolean;
             }
         }
 
@@ -1376,9 +1368,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemInteger cloned = MemberwiseClone() as RVItemInteger;
-
-                return cloned;
+                return MemberwiseClone() as RVItemInteger;
             }
         }
 
@@ -1392,9 +1382,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemDateTime cloned = MemberwiseClone() as RVItemDateTime;
-
-                return cloned;
+                return MemberwiseClone() as RVItemDateTime;
             }
         }
 
@@ -1408,9 +1396,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemDuration cloned = MemberwiseClone() as RVItemDuration;
-
-                return cloned;
+                return MemberwiseClone() as RVItemDuration;
             }
         }
 
@@ -1425,9 +1411,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemTimeCode cloned = MemberwiseClone() as RVItemTimeCode;
-
-                return cloned;
+                return MemberwiseClone() as RVItemTimeCode;
             }
         }
 
@@ -1507,9 +1491,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemOneOfString cloned = MemberwiseClone() as RVItemOneOfString;
-
-                return cloned;
+                return MemberwiseClone() as RVItemOneOfString;
             }
         }
 
@@ -1523,9 +1505,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemOneOfStringCustom cloned = MemberwiseClone() as RVItemOneOfStringCustom;
-
-                return cloned;
+                return MemberwiseClone() as RVItemOneOfStringCustom;
             }
         }
 
@@ -1541,9 +1521,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemCountryCode cloned = MemberwiseClone() as RVItemCountryCode;
-
-                return cloned;
+                return MemberwiseClone() as RVItemCountryCode;
             }
         }
 
@@ -1643,9 +1621,7 @@ namespace CRR_Manager
 
             public override object Clone()
             {
-                RVItemVariesString cloned = MemberwiseClone() as RVItemVariesString;
-
-                return cloned;
+                return MemberwiseClone() as RVItemVariesString;
             }
         }
 

@@ -155,7 +155,7 @@ namespace EnhancedControlLibrary
                         String[] timezoneparts = dateTimePicker_Zone.Text.Split(':');
                         iZoneHour = Convert.ToInt32(timezoneparts[0]);
                         iZoneMinute = Convert.ToInt32(timezoneparts[1]);
-                        bMinusZone = ("-" == comboBox_PlusMinus.Text) ? true : false;
+                        bMinusZone = ("-" == comboBox_PlusMinus.Text);
                     }
                     else
                         if (radioButton_TimezoneUTC.Checked)

@@ -318,9 +318,7 @@ namespace EnhancedControlLibrary {
     /// example, negative with 1 year, 2 hours, 30 seconds and fraction 25 gives "-P1YT2H30.25S".
     /// </summary>
     private String buildXmlDuration() {
-      string tmpXmlDuration = "";
-
-      tmpXmlDuration = bNegative ? "-P" : "P";
+      string tmpXmlDuration = bNegative ? "-P" : "P";
       tmpXmlDuration += iYears == 0 ? "" : iYears.ToString() + "Y";
       tmpXmlDuration += iMonths == 0 ? "" : iMonths.ToString() + "M";
       tmpXmlDuration += iDays == 0 ? "" : iDays.ToString() + "D";
