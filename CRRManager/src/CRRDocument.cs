@@ -117,7 +117,7 @@ namespace CRR_Manager
 
 
 
-		// ---------- GetRulesValidator  ----------
+		// ----------  RulesValidator  ----------
 		public RulesValidator RulesValidator
 		{
 			get{return rv;}

@@ -787,8 +787,7 @@ namespace EnhancedControlLibrary
                                 int iMin;
                                 int iMax;
 
-                                // The limits come from GetRange, which is not shown here; the
-                                // spinner uses the values it returns.
+                                // The spinner takes its limits from the info's range.
                                 embedUpDown.GetRange(out iMin, out iMax);
                                 spEmbedUpDown.Minimum = iMin;
                                 spEmbedUpDown.Maximum = iMax;

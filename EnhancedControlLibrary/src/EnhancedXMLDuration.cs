@@ -36,7 +36,6 @@ namespace EnhancedControlLibrary {
     // The fraction's digits as written, so that leading zeros stay.
     private string sSecondsDecimal;
 
-    #region Component Designer generated code
     /// <summary> 
     /// Clean up any resources being used.
     /// </summary>
@@ -270,9 +269,6 @@ namespace EnhancedControlLibrary {
       this.PerformLayout();
 
     }
-    #endregion
-
-
     #endregion
 
     /// <summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace CRR_Manager.Tests
 {
 	/// <summary>
-	/// The file jobs: open, save, the country filter, and the rule, asset and owner templates.
+	/// The File menu: open, save, the country filter, and the rule, asset and owner templates.
 	/// </summary>
 	public class DocumentTests
 	{

@@ -99,10 +99,6 @@ namespace CRR_Manager.Tests
 			Application.DoEvents();
 		}
 
-		/// <summary>
-		/// Loads a file into the form's document and redraws, as File > Open does once its dialog
-		/// has given a file name.
-		/// </summary>
 		public static string Write(string text)
 		{
 			string sPath = System.IO.Path.GetTempFileName();
@@ -110,6 +106,10 @@ namespace CRR_Manager.Tests
 			return sPath;
 		}
 
+		/// <summary>
+		/// Loads a file into the form's document and redraws, as File > Open does once its dialog
+		/// has given a file name.
+		/// </summary>
 		public static CRRDocument Open(CRRManager form, string xml)
 		{
 			string sPath = Write(xml);

@@ -5,7 +5,7 @@ using Xunit;
 namespace CRR_Manager.Tests
 {
 	/// <summary>
-	/// Menu jobs that work on the open document: new asset, new rule, mode, details, exit.
+	/// Menu commands that work on the open document: new asset, new rule, mode, details, exit.
 	/// </summary>
 	public class MenuTests
 	{

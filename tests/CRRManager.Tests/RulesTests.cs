@@ -6,7 +6,7 @@ using Xunit;
 namespace CRR_Manager.Tests
 {
 	/// <summary>
-	/// The rules the jobs rest on: the validator's lookups, the time code formatter, and the
+	/// The rules that editing rests on: the validator's lookups, the time code formatter, and the
 	/// duration and date-time formats of the editors.
 	/// </summary>
 	public class RulesTests
